@@ -97,12 +97,13 @@ public class floor : MonoBehaviour {
     public void CancelScoreWindow()
     {
        
-
+        scoreBoard.gameObject.SetActive(false);
     }
 
 
     public void leaderboard()
     {
+        googleservicescript.bupdate = true;
     }
 
 
