@@ -79,9 +79,10 @@ namespace UnityEngine {
 				rb.force = new Vector2 ();
 				go.transform.position = go.transform.position + rb.velocity * Time.deltaTime;
 				var a = go.GetComponent<BoxCollider2D> ();
+				if (a == null) continue;
 				foreach (var other in live) {
 					var b = other.GetComponent<BoxCollider2D> ();
-					if (a == null || b == null || other == go) continue;
+					if (b == null || other == go) continue;
 					Vector3 p = go.transform.position, q = other.transform.position;
 					float w = (a.size.x + b.size.x) / 2, h = (a.size.y + b.size.y) / 2;
 					if (p.y <= q.y || p.y - q.y >= h || Math.Abs (p.x - q.x) >= w) continue;
