@@ -37,14 +37,17 @@ public class blue : MonoBehaviour {
 
 	void OnCollisionEnter2D(Collision2D hit)
 	{
-		// Only the first contact scores; later contacts take the crate out of focus.
+		// Only the first contact scores, unless it is the floor; later contacts take the crate out
+		// of focus.
 		if(grounded==false){
 			Debug.Log (transform.name);
 			if(transform.position.y>1){
 				onFocus=true;
 			}
 			grounded=true;
-			main.score++;
+			if(hit.gameObject.GetComponent<floor>()==null){
+				main.score++;
+			}
 	
 		}else{
 			onFocus=false;

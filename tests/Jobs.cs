@@ -9,9 +9,9 @@ using Xunit;
 // Each test plays the game through the example's command reader, as a person would.
 public class Jobs {
 	const string Start = "wait 4", Tap = "tap 500 300";
-	// From the first tap: the first crate is dropped where it spawns, beside the platform, and
-	// reaches the floor; time is frozen at the end.
-	static readonly string[] Round = { Tap, "wait 2.6", "key Space", "wait 2.5" };
+	// From the first tap: the first crate is dropped onto the platform, the next where it spawns,
+	// beside the platform, and reaches the floor; time is frozen at the end.
+	static readonly string[] Round = { Tap, "wait 4.48", Tap, "wait 0.6", "key Space", "wait 2.5" };
 	readonly StringWriter output = new StringWriter ();
 
 	public Jobs () {
@@ -56,7 +56,7 @@ public class Jobs {
 		Assert.Contains ("crates=[]", Do (Start, Tap, "wait 2.4"));
 		Assert.Matches (@"crates=\[\([34]\.\d\d,3\.00\)\]", Do ("wait 0.2"));
 		Assert.Matches (@"crates=\[\(\S+\) \([34]\.\d\d,3\.00\)\]", Do ("wait 2.5"));
-		Assert.Contains ("gamestatus=1 score=2 crates=[]", Do ("key Space", "wait 3", "wait 5"));
+		Assert.Contains ("gamestatus=1 score=0 crates=[]", Do ("key Space", "wait 3", "wait 5"));
 	}
 
 	[Fact]
@@ -92,7 +92,8 @@ public class Jobs {
 
 	[Fact]
 	public void CrateOnTheFloorEndsTheRound () {
-		Assert.Contains ("gamestatus=1 score=1 crates=[] camera=0.00 timeScale=1 canvas=False", Do (Start, Tap, "wait 2.6", "key Space", "wait 1.5"));
+		// The crate that misses the platform scores nothing.
+		Assert.Contains ("gamestatus=1 score=1 crates=[(0.03,-1.25)] camera=0.00 timeScale=1 canvas=False", Do (Start, Tap, "wait 4.48", Tap, "wait 0.6", "key Space", "wait 1.5"));
 		Assert.Contains ("timeScale=0 canvas=True prefs={Hscore=1,NextLevel=1,levelHS=1}", Do ("wait 1"));
 		Assert.Equal ("1 1", Game.Find<floor> ().score.text + " " + Game.Find<floor> ().bestscore.text);
 		Assert.NotNull (Object ("floorhit(Clone)"));
@@ -107,7 +108,7 @@ public class Jobs {
 		Assert.Contains ("gamestatus=0 score=0", Do ("press play"));
 		Assert.Same (scene, Object ("main"));
 		Assert.Contains ("canvas=True", Do ("wait 2.5", "key Space", "wait 2.5"));
-		Assert.Contains ("scene=main gamestatus=2 score=- crates=[] camera=0.00 timeScale=1 canvas=False prefs={Hscore=1,NextLevel=1,levelHS=1,NextAdvert=1}", Do ("press play", "wait 3"));
+		Assert.Contains ("scene=main gamestatus=2 score=- crates=[] camera=0.00 timeScale=1 canvas=False prefs={NextLevel=1,NextAdvert=1}", Do ("press play", "wait 3"));
 		Assert.NotNull (Object ("level1(Clone)"));
 		for (int i = 2; i <= 6; i++) Do (Round.Append ("press play").ToArray ());
 		Assert.Contains ("NextLevel=6", Do ());
@@ -118,7 +119,7 @@ public class Jobs {
 	public void AddScoresKeepsNamesAndScoresHighestFirstAndCancelClosesTheWindow () {
 		Do (Start);
 		Do (Round.Concat (new[] { "type ann", "press AddScores", "press play" }).ToArray ());
-		Do (Tap, "wait 4.48", Tap, "wait 0.6", "key Space", "wait 2.5", "type bob", "press AddScores");
+		Do (Tap, "wait 4.48", Tap, "wait 2.48", Tap, "wait 0.6", "key Space", "wait 2.5", "type bob", "press AddScores");
 		Assert.Equal ("bob 2 ann 1", string.Join (" ", Enumerable.Range (0, 2).Select (i => PlayerPrefs.GetString ("HighScoreName" + i) + " " + PlayerPrefs.GetInt ("HighScore" + i))));
 		Do ("press CancelScoreWindow");
 		Assert.False (Object ("scoreboard").activeSelf);
