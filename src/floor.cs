@@ -143,7 +143,10 @@ public class floor : MonoBehaviour {
 			}
 
 
-			PlayerPrefs.SetInt ("NextLevel", te);
+			// Only the round's first crate on the floor advances it.
+			if (!gameended) {
+				PlayerPrefs.SetInt ("NextLevel", te);
+			}
            
             StartCoroutine (endgame (hit.transform));
 			}

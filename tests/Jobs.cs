@@ -99,6 +99,9 @@ public class Jobs {
 		Assert.NotNull (Object ("floorhit(Clone)"));
 		Assert.Equal (1, Lines ("animation: toucheffect(Clone)"));
 		Assert.Equal (1, Lines ("interstitial shown"));
+		// Two crates reaching the floor in one round advance NextLevel once.
+		Game.Start ();
+		Assert.Contains ("score=0 crates=[] camera=0.00 timeScale=0 canvas=True prefs={NextLevel=1}", Do (Start, Tap, "wait 7.8", "key Space", "wait 2.5"));
 	}
 
 	[Fact]
