@@ -56,7 +56,8 @@ public class Jobs {
 		Assert.Contains ("crates=[]", Do (Start, Tap, "wait 2.4"));
 		Assert.Matches (@"crates=\[\([34]\.\d\d,3\.00\)\]", Do ("wait 0.2"));
 		Assert.Matches (@"crates=\[\(\S+\) \([34]\.\d\d,3\.00\)\]", Do ("wait 2.5"));
-		Assert.Contains ("gamestatus=1 score=0 crates=[]", Do ("key Space", "wait 3", "wait 5"));
+		// Both crates reach the floor in one round, and NextLevel advances once.
+		Assert.Contains ("gamestatus=1 score=0 crates=[] camera=0.00 timeScale=0 canvas=True prefs={NextLevel=1}", Do ("key Space", "wait 3", "wait 5"));
 	}
 
 	[Fact]
@@ -99,9 +100,6 @@ public class Jobs {
 		Assert.NotNull (Object ("floorhit(Clone)"));
 		Assert.Equal (1, Lines ("animation: toucheffect(Clone)"));
 		Assert.Equal (1, Lines ("interstitial shown"));
-		// Two crates reaching the floor in one round advance NextLevel once.
-		Game.Start ();
-		Assert.Contains ("score=0 crates=[] camera=0.00 timeScale=0 canvas=True prefs={NextLevel=1}", Do (Start, Tap, "wait 7.8", "key Space", "wait 2.5"));
 	}
 
 	[Fact]
