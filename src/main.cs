@@ -26,8 +26,8 @@ public class main : MonoBehaviour {
 	public EffectManager getready;
 
 
-	private float sHeight;
-	private float sPos;
+	private float backdropThreshold;
+	private float backdropY;
 
 	//Backgrounds
 	public Transform backpic;
@@ -46,12 +46,12 @@ public class main : MonoBehaviour {
 		PlayGamesPlatform.Activate ();	
 
 		score = 0;
-		sHeight = 12;
+		backdropThreshold = 12;
 
 		// The index saved by floor selects the level layout and must stay within levels.
-		int tempi = PlayerPrefs.GetInt ("NextLevel");
-		Debug.Log (tempi);
-		Instantiate (levels[tempi]);
+		int level = PlayerPrefs.GetInt ("NextLevel");
+		Debug.Log (level);
+		Instantiate (levels[level]);
 
         Social.localUser.Authenticate((bool success) => {
             if(success) {
@@ -100,18 +100,13 @@ void Awake() {
 	{
 
 
-		Vector3 ctemp = Camera.main.transform.position;
-
-
 		// Each time the camera passes the threshold, another backdrop is placed 12 units above the
 		// last one. For example, camera y 12.5 places one at y 12 and moves the threshold to 24.
-		if (ctemp.y> sHeight) {
-			sPos+=12;
-						Vector2 temp = new Vector2(0,sPos);
+		if (Camera.main.transform.position.y> backdropThreshold) {
+			backdropY+=12;
+						Instantiate (backpic,new Vector2(0,backdropY),transform.rotation);
 						
-						Instantiate (backpic,temp,transform.rotation);
-						
-						sHeight+=12f;
+						backdropThreshold+=12f;
 					}
 
 
@@ -120,9 +115,8 @@ void Awake() {
     public void showleaderboard() 
     {
 
-        int tempi = PlayerPrefs.GetInt("Hscore"); 
         // Opens the leaderboard without waiting for the report to finish.
-        Social.ReportScore(tempi, "YOUR_SECOND_LEADERBOARD_ID" ,(bool success) => {
+        Social.ReportScore(PlayerPrefs.GetInt("Hscore"), "YOUR_SECOND_LEADERBOARD_ID" ,(bool success) => {
         });
 
         Social.ShowLeaderboardUI();
@@ -189,10 +183,9 @@ void Awake() {
 
 
 
-			Transform newplake = Instantiate (prefab) as Transform;
+			Transform crate = Instantiate (prefab) as Transform;
 		
-			Vector3 temp = startpos.position;
-			newplake.position = temp;
+			crate.position = startpos.position;
 			
 		
 			
