@@ -72,9 +72,7 @@ public class floor : MonoBehaviour {
 		    } else {
 			
 			c.transform.gameObject.SetActive (false);
-			int temp = PlayerPrefs.GetInt ("NextAdvert");
-			temp++;
-			PlayerPrefs.SetInt ("NextAdvert", temp);
+			PlayerPrefs.SetInt ("NextAdvert", PlayerPrefs.GetInt ("NextAdvert") + 1);
 			Application.LoadLevel (Application.loadedLevel);
 			// The reload does not reset timeScale or the static gamestatus, so both are restored
 			// here after endgame froze time.
@@ -126,14 +124,12 @@ public class floor : MonoBehaviour {
 			}
 
             bestscore.text = "" + PlayerPrefs.GetInt("Hscore");
-			int tempn = PlayerPrefs.GetInt ("NextLevel");
-
-			te = tempn;
+			te = PlayerPrefs.GetInt ("NextLevel");
 
 
 			// NextLevel runs 0 to 6 and then wraps to 0 (5 -> 6, 6 -> 0); main uses it to index
 			// levels, so that array needs at least 7 entries.
-			if (tempn == 6) {
+			if (te == 6) {
 				te = 0;
 
 			} else {
@@ -169,20 +165,19 @@ public class floor : MonoBehaviour {
 		if (!gameended) {
 
 			gameended = true;
-			EffectManager et = (EffectManager)Instantiate (toucheffect);
+			EffectManager effect = (EffectManager)Instantiate (toucheffect);
 
 			float camHalfHeight = Camera.main.orthographicSize;
-			float camHalfWidth = Camera.main.aspect * camHalfHeight;
-			var temp = et.transform.position;
+			var temp = effect.transform.position;
 
 			// Places the effect 5 units below the top edge of the view, relative to the camera.
 			temp.y = camHalfHeight - 5;
 
 			temp.z = 9f;
 
-			et.transform.position = temp + Camera.main.transform.position;
+			effect.transform.position = temp + Camera.main.transform.position;
 
-			et.PlayAnimation (0);
+			effect.PlayAnimation (0);
 
 
 			// This wait uses scaled time, so it has to finish before timeScale is set to 0, or it
@@ -191,11 +186,9 @@ public class floor : MonoBehaviour {
 
 			Time.timeScale = 0f;
 
-			int tempS = PlayerPrefs.GetInt ("levelHS");
-
             c.transform.gameObject.SetActive(true);
 
-            if (main.score > tempS) {
+            if (main.score > PlayerPrefs.GetInt ("levelHS")) {
 
                   PlayerPrefs.SetInt ("levelHS", main.score);
 
