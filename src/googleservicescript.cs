@@ -55,8 +55,7 @@ public class googleservicescript : MonoBehaviour {
 			{
 
 				// Reports the saved best score, not the current round's score.
-				int tempi = PlayerPrefs.GetInt("Hscore"); 
-                Social.ReportScore(tempi, this.leaderboard,(bool success) => {
+                Social.ReportScore(PlayerPrefs.GetInt("Hscore"), this.leaderboard,(bool success) => {
                     if(success) {
                         ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(leaderboard);
                     } else {
@@ -76,14 +75,13 @@ public class googleservicescript : MonoBehaviour {
 			if(Social.localUser.authenticated)
 			{
 
-				int tempi = PlayerPrefs.GetInt("Hscore"); 
-                Social.ReportScore(tempi, this.leaderboard,(bool success) => {
+                Social.ReportScore(PlayerPrefs.GetInt("Hscore"), this.leaderboard,(bool success) => {
                     if(success) {
                         ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(leaderboard);
                     } else {
 		              // If reporting fails, it signs in again and then opens the leaderboard.
-		              Social.localUser.Authenticate((bool succes) => {
-		                if (succes) {
+		              Social.localUser.Authenticate((bool signedIn) => {
+		                if (signedIn) {
                            ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(leaderboard);
 		                } else {
 		                    Debug.Log("Login failed for some reason");
