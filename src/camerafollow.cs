@@ -18,9 +18,9 @@ public class camerafollow : MonoBehaviour {
 		camPos.x = 0;
 		camPos.z = -10;
 		transform.position = camPos;
-		scrn ();
+		placeedges ();
 	}
-	void scrn(){
+	void placeedges(){
 
 		//add left and right walls
 		float cameraHeight = Camera.main.orthographicSize;
